@@ -1,5 +1,4 @@
 using Microsoft .Xna.Framework;
-using Pastry_Wars;
 using System;
 using System.Collections.Generic;
 

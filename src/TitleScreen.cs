@@ -46,7 +46,7 @@ namespace PastryWars
             // screen, or when stageCount is not 1. The previous state is still recorded below, so
             // a button held while frozen does not fire once the freeze lifts.
             bool soundMenuCondition = (soundMenu || musicMenu ||
-                 (currentState) != GameState.titleScreen) || stageCount != 1;
+                 (currentState) != GameState.aTitleState) || stageCount != 1;
             if (!soundMenuCondition)
             {
                 // A move counts only on the frame the button goes from up to down, so holding the
