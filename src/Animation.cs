@@ -206,10 +206,9 @@ namespace PastryWars
         /// <param name="cake">The cakes are put into his to be animated</param>
         public void drawCakes(Texture2D cakeSheet, SpriteBatch s, int x, int y, Color color, Enemy cake)
         {
-            // 75 px cells; 1140 is not a multiple of 75, so this test never matches for any whole
-            // frame number.
+            // 75 px cells on a 76 px pitch; frame 15 (x = 1140) marks the end.
             int specialFrame = cake.getCakeFrame();
-            specialFrame *= 75;
+            specialFrame *= 76;
             if (specialFrame == 1140)
                 cleanUp.animationCleanUp(cake);
             s.Draw(cakeSheet, new Vector2(x, y), new Rectangle(specialFrame, 0, 75, 75), color);
@@ -227,10 +226,9 @@ namespace PastryWars
         /// <param name="mini">The minicakes are put into his to be animated</param>
         public void drawMini(Texture2D miniSheet, SpriteBatch s, int x, int y, Color color, RotationBoss mini)
         {
-            // 50 px pitch; 765 is not a multiple of 50, so this test never matches for any whole
-            // frame number.
+            // 50 px cells on a 51 px pitch; frame 15 (x = 765) marks the end.
             int specialFrame = mini.getMiniFrame();
-            specialFrame *= 50;
+            specialFrame *= 51;
             if (specialFrame == 765)
                 cleanUp.miniAnimationCleanUp(mini);
             s.Draw(miniSheet, new Vector2(x, y), new Rectangle(specialFrame, 0, 50, 50), color);
