@@ -257,14 +257,15 @@ namespace PastryWars
 
         /// <summary>
         /// Moves the options-menu cursor through Music, Sound and Back, wrapping. Down goes Music,
-        /// Sound, Back, Music; up goes the opposite way. It is frozen while a submenu is open.
+        /// Sound, Back, Music; up goes the opposite way. It is frozen while a submenu is open or
+        /// outside the options screen.
         /// </summary>
         public void changeOptionOption(GameState currentState, int stageCount)
         {
             GamePadState padState = input.GetConnectedController(currentState, stageCount);
 
 
-            bool createMenuCondition = (soundMenu || musicMenu);
+            bool createMenuCondition = (soundMenu || musicMenu || currentState != GameState.aOptions);
             if (!createMenuCondition)
             {
                 // Edge-triggered against optionOptionsOldState, which is kept apart from the title
