@@ -27,6 +27,9 @@ namespace PastryWars.Tests
             if (!keepStorage && Directory.Exists(StorageRoot))
                 Directory.Delete(StorageRoot, true);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", StorageRoot);
+            // MonoGame takes the first thread that used it for its UI thread and hands graphics
+            // calls from any other thread over to it; each test runs its game on its own thread.
+            typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading").GetField("_mainThreadId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Environment.CurrentManagedThreadId);
             Game = new Main();
             VirtualPad.Attach();
             Game.RunOneFrame();

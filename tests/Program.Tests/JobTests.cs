@@ -84,6 +84,7 @@ namespace PastryWars.Tests
                 d.Step();
                 Cue music = GameDriver.Private<Cue>(d.Get<Audio>("audio"), "music");
                 Assert.True(music.IsPlaying && !music.IsPaused);
+                Assert.Equal(2, d.Cues.FindAll(cue => cue == "PastryWarsBGM").Count);
 
                 d.Press(VirtualPad.DPadDown);
                 Assert.True(title.getSoundOption());
