@@ -140,11 +140,20 @@ namespace PastryWars.Tests
         }
 
         [Fact]
-        public void Play_MoveShootKillAndLoseALife()
+        public void Play_LoseALifeMoveShootAndKill()
         {
             using (GameDriver d = new GameDriver())
             {
                 d.StartRun();
+                Cookie cookie = new Cookie();
+                cookie.cookieX = d.Player.getPlayerHitBox().X;
+                cookie.cookieY = d.Player.getPlayerHitBox().Y;
+                d.Field.addEBulletObject(cookie);
+                d.Step();
+                Assert.Equal(4, d.Get<Hearts>("hearts").getLives());
+                Assert.True(d.Player.getImmunity());
+                Assert.Contains("PlayerOw", d.Cues);
+
                 VirtualPad.Button(VirtualPad.DPadLeft, true);
                 d.Seconds(1);
                 VirtualPad.Button(VirtualPad.DPadLeft, false);
@@ -162,16 +171,6 @@ namespace PastryWars.Tests
                 Assert.Contains(cupcake, d.Get<Animation>("animation").getCupCakesToAnimate());
                 Assert.Equal(100, d.Get<ScoreKeeper>("scoreKeeper").getScore());
                 Assert.Contains("CupCakeOw", d.Cues);
-
-                d.Field.getEnemyBullets().Clear();
-                Cookie cookie = new Cookie();
-                cookie.cookieX = d.Player.getPlayerHitBox().X;
-                cookie.cookieY = d.Player.getPlayerHitBox().Y;
-                d.Field.addEBulletObject(cookie);
-                d.Step();
-                Assert.Equal(4, d.Get<Hearts>("hearts").getLives());
-                Assert.True(d.Player.getImmunity());
-                Assert.Contains("PlayerOw", d.Cues);
             }
         }
 
@@ -215,7 +214,10 @@ namespace PastryWars.Tests
                 Assert.True(GameDriver.Private<int>(d.Get<Animation>("animation"), "moveFireball") < 400);
                 Assert.Equal(cupcakeX, d.Field.getCupCakeList()[0].cupcakeX);
                 Assert.Single(d.Field.getBBulletList());
-                d.Seconds(3.6);
+                d.Seconds(3.4);
+                Assert.True(d.Player.GetPowerUp());
+                for (int frame = 0; frame < 10 && d.Player.GetPowerUp(); frame++)
+                    d.Step();
                 Assert.False(d.Player.GetPowerUp());
                 Assert.Empty(d.Field.getBBulletList());
                 Assert.Empty(d.Field.getEnemyBullets());
