@@ -11,11 +11,11 @@ namespace PastryWars.Tests
     /// <summary>
     /// The rules the jobs rest on, on the game's parts joined as Main joins them.
     /// </summary>
-    public class RuleTests
+    public class RuleTests : IDisposable
     {
-        private readonly CleanUp cleanUp = new CleanUp();
-        private readonly RotationBoss rotationBoss = new RotationBoss();
-        private readonly Input input = new Input();
+        private readonly GameDriver driver = new GameDriver();
+        private readonly CleanUp cleanUp;
+        private readonly Input input;
         private readonly Player player;
         private readonly Animation animation;
         private readonly FieldDetection field;
@@ -29,16 +29,22 @@ namespace PastryWars.Tests
 
         public RuleTests()
         {
-            rotationBoss.addTheta();
-            player = new Player(input);
-            animation = new Animation(player, cleanUp);
-            field = new FieldDetection(cleanUp, player, animation);
-            victory = new Victory(field);
-            storage = new Storage(input);
-            scoreKeeper = new ScoreKeeper(field, storage);
-            hearts = new Hearts(scoreKeeper, field);
-            transitional = new Transitional(victory, field, new TitleScreen(input), hearts, input, scoreKeeper, storage);
-            enemyInitializer = new EnemyInitializer(field, rotationBoss);
+            cleanUp = driver.Get<CleanUp>("cleanUp");
+            input = driver.Get<Input>("input");
+            player = driver.Player;
+            animation = driver.Get<Animation>("animation");
+            field = driver.Field;
+            victory = driver.Get<Victory>("victory");
+            storage = driver.Get<Storage>("storage");
+            scoreKeeper = driver.Get<ScoreKeeper>("scoreKeeper");
+            hearts = driver.Get<Hearts>("hearts");
+            transitional = driver.Transitional;
+            enemyInitializer = driver.Get<EnemyInitializer>("enemyInitializer");
+        }
+
+        public void Dispose()
+        {
+            driver.Dispose();
         }
 
         private void Shoot(Rectangle target, int count = 1)
@@ -186,38 +192,33 @@ namespace PastryWars.Tests
         [Fact]
         public void Victory_NeedsTheStagesOwnListsEmpty()
         {
+            bool Won(int stage)
+            {
+                victory.checkWin(GameState.aPlayState, stage, 1);
+                return victory.getVictory();
+            }
             enemyInitializer.initializeEnemies(1);
             field.getCupCakeList().Clear();
             field.getCakeList().Clear();
-            victory.checkWin(GameState.aPlayState, 1, 1);
-            Assert.False(victory.getVictory());
+            Assert.False(Won(1));
             field.getPieList().Clear();
             field.addBossObject(new Enemy());
-            victory.checkWin(GameState.aPlayState, 1, 1);
-            Assert.True(victory.getVictory());
-            victory.checkWin(GameState.aPlayState, 5, 1);
-            Assert.False(victory.getVictory());
-            victory.checkWin(GameState.aPlayState, 20, 1);
-            Assert.False(victory.getVictory());
+            Assert.True(Won(1));
+            Assert.False(Won(5));
+            Assert.False(Won(20));
             field.getBossList().Clear();
-            victory.checkWin(GameState.aPlayState, 20, 1);
-            Assert.True(victory.getVictory());
+            Assert.True(Won(20));
 
             field.addMini(new RotationBoss());
-            victory.checkWin(GameState.aPlayState, 10, 1);
-            Assert.False(victory.getVictory());
+            Assert.False(Won(10));
             field.getMiniList().Clear();
-            victory.checkWin(GameState.aPlayState, 10, 1);
-            Assert.True(victory.getVictory());
+            Assert.True(Won(10));
 
             field.addPieObject(new Enemy());
-            victory.checkWin(GameState.aPlayState, 15, 1);
-            Assert.False(victory.getVictory());
+            Assert.False(Won(15));
             field.getPieList().Clear();
-            victory.checkWin(GameState.aPlayState, 15, 1);
-            Assert.True(victory.getVictory());
-            victory.checkWin(GameState.aPlayState, 25, 1);
-            Assert.False(victory.getVictory());
+            Assert.True(Won(15));
+            Assert.False(Won(25));
         }
 
         [Theory]
@@ -304,14 +305,9 @@ namespace PastryWars.Tests
         [Fact]
         public void Storage_MissingFileIsZeroUnreadableIsReplacedAndSavedIsReadBack()
         {
-            string root = Path.Combine(Path.GetTempPath(), "pastry-wars-storage-test");
-            if (Directory.Exists(root))
-                Directory.Delete(root, true);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", root);
-            string file = Path.Combine(root, "Pastry Wars", "highScore.sav");
-            storage.requestStorage();
-
-            Assert.Equal(0, scoreKeeper.setHighScore());
+            string file = GameDriver.SaveFile;
+            File.Delete(file);
+            Assert.Equal(0, storage.readHighScore());
             Assert.True(File.Exists(file));
             storage.saveGame(2500);
             Assert.Equal(2500, storage.readHighScore());
@@ -352,45 +348,38 @@ namespace PastryWars.Tests
         [Fact]
         public void Input_AFiresOnceAPressAndStartTogglesPauseOnlyInPlay()
         {
-            using (GameDriver d = new GameDriver())
-            {
-                VirtualPad.Button(VirtualPad.A, true);
-                input.PressA(GameState.aPlayState, 2);
-                Assert.True(input.getPressStart());
-                input.PressA(GameState.aPlayState, 2);
-                Assert.False(input.getPressStart());
+            VirtualPad.Button(VirtualPad.A, true);
+            input.PressA(GameState.aPlayState, 2);
+            Assert.True(input.getPressStart());
+            input.PressA(GameState.aPlayState, 2);
+            Assert.False(input.getPressStart());
 
-                VirtualPad.Button(VirtualPad.Start, true);
-                input.pressPause(GameState.aTransition, 2);
-                Assert.False(input.getPauseState());
-                input.pressPause(GameState.aPlayState, 2);
-                input.pressPause(GameState.aPlayState, 2);
-                Assert.True(input.getPauseState());
-                VirtualPad.Button(VirtualPad.Start, false);
-                input.pressPause(GameState.aPlayState, 2);
-                VirtualPad.Button(VirtualPad.Start, true);
-                input.pressPause(GameState.aPlayState, 2);
-                Assert.False(input.getPauseState());
-            }
+            VirtualPad.Button(VirtualPad.Start, true);
+            input.pressPause(GameState.aTransition, 2);
+            Assert.False(input.getPauseState());
+            input.pressPause(GameState.aPlayState, 2);
+            input.pressPause(GameState.aPlayState, 2);
+            Assert.True(input.getPauseState());
+            VirtualPad.Button(VirtualPad.Start, false);
+            input.pressPause(GameState.aPlayState, 2);
+            VirtualPad.Button(VirtualPad.Start, true);
+            input.pressPause(GameState.aPlayState, 2);
+            Assert.False(input.getPauseState());
         }
 
         [Fact]
         public void Audio_EveryCueTheGamePlaysIsInTheSoundBank()
         {
-            using (GameDriver d = new GameDriver())
-            {
-                SoundBank bank = GameDriver.Private<SoundBank>(d.Get<Audio>("audio"), "soundBank");
-                foreach (string cue in new[] { "PastryWarsBGM", "Pew", "CupCakeOw", "MyEye", "CakeOw", "PieOw", "PlayerOw", "Victory", "CakeQuote", "FlanIntro", "PieLadyIntro", "GingerBossIntro", "Special", "Fireball" })
-                    Assert.Equal(cue, bank.GetCue(cue).Name);
-            }
+            SoundBank bank = GameDriver.Private<SoundBank>(driver.Get<Audio>("audio"), "soundBank");
+            foreach (string cue in new[] { "PastryWarsBGM", "Pew", "CupCakeOw", "MyEye", "CakeOw", "PieOw", "PlayerOw", "Victory", "CakeQuote", "FlanIntro", "PieLadyIntro", "GingerBossIntro", "Special", "Fireball" })
+                Assert.Equal(cue, bank.GetCue(cue).Name);
         }
 
         [Fact]
         public void Animation_DeathAnimationsEndAfterTheirLastFrame()
         {
-            using (GameDriver d = new GameDriver())
-            using (SpriteBatch batch = new SpriteBatch(d.Game.GraphicsDevice))
-            using (Texture2D sheet = new Texture2D(d.Game.GraphicsDevice, 1, 1))
+            using (SpriteBatch batch = new SpriteBatch(driver.Game.GraphicsDevice))
+            using (Texture2D sheet = new Texture2D(driver.Game.GraphicsDevice, 1, 1))
             {
                 Enemy cupcake = new Enemy(), pie = new Enemy(), cake = new Enemy();
                 RotationBoss mini = new RotationBoss();
