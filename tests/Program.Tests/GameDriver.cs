@@ -28,7 +28,7 @@ namespace PastryWars.Tests
                 Directory.Delete(StorageRoot, true);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", StorageRoot);
             // MonoGame takes the first thread that used it for its UI thread and hands graphics
-            // calls from any other thread over to it; each test runs its game on its own thread.
+            // calls from any other thread over to it, so the thread starting this game is made it.
             typeof(Game).Assembly.GetType("Microsoft.Xna.Framework.Threading").GetField("_mainThreadId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Environment.CurrentManagedThreadId);
             Game = new Main();
             VirtualPad.Attach();
