@@ -41,6 +41,12 @@ namespace PastryWars.Tests
             return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
+        /// <summary>Sets a private field of one of the game's parts.</summary>
+        public static void SetPrivate(object owner, string field, object value)
+        {
+            owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(owner, value);
+        }
+
         public T Get<T>(string field)
         {
             return Private<T>(Game, field);

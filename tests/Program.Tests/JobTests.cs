@@ -242,7 +242,7 @@ namespace PastryWars.Tests
                 Assert.Equal(2, d.Transitional.getStageCount());
                 Assert.Equal(2, d.Transitional.getSpeedUpCount());
 
-                typeof(Transitional).GetField("stageCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(d.Transitional, 5);
+                GameDriver.SetPrivate(d.Transitional, "stageCount", 5);
                 d.Field.getCupCakeList().Clear();
                 d.Field.getPieList().Clear();
                 d.Field.getCakeList().Clear();

@@ -59,11 +59,6 @@ namespace PastryWars.Tests
             cleanUp.clearAll();
         }
 
-        private void SetStage(int stage)
-        {
-            typeof(Transitional).GetField("stageCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(transitional, stage);
-        }
-
         [Fact]
         public void Hits_CupcakeFallsToOneStarPieToTwoCakeToThree()
         {
@@ -229,8 +224,8 @@ namespace PastryWars.Tests
         [InlineData(20, GameState.aGameOver, 21, 3)]
         public void Transitional_WonStageLeadsOn(int stage, GameState next, int nextStage, int nextSpeed)
         {
-            SetStage(stage);
-            typeof(Transitional).GetField("speedUpCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(transitional, 3);
+            GameDriver.SetPrivate(transitional, "stageCount", stage);
+            GameDriver.SetPrivate(transitional, "speedUpCount", 3);
             transitional.victoryTransition();
             Assert.Equal(GameState.aTitleState, transitional.getTransState());
             victory.checkWin(GameState.aPlayState, stage, 3);
