@@ -93,10 +93,10 @@ namespace PastryWars
             {
                  try
                 {
-                    // Reading needs both a saved state and a connected device; otherwise the best
-                    // score stays at its current value.
+                    // Reading needs a saved state and a connected device, which a cancelled
+                    // selector leaves null; otherwise the best score stays at its current value.
                     if( storage.Saved)
-                        if (storage.Device.IsConnected)
+                        if (storage.Device != null && storage.Device.IsConnected)
                             highScore = storage.readHighScore();
                 }
                 catch (Microsoft.Xna.Framework.GamerServices.GamerPrivilegeException)

@@ -121,8 +121,9 @@ namespace PastryWars
                         stream.Close();
                         File.Delete(highScoreFile);
 
-                        // saveGame opens a second container while this one is still open and
-                        // disposes of it only afterwards.
+                        // This container is disposed before saveGame because saveGame opens its
+                        // own container on the same device.
+                        container.Dispose();
                         saveGame(0);
 
                         FileStream stream1 = File.Open(highScoreFile, FileMode.Open, FileAccess.Read);
@@ -133,8 +134,6 @@ namespace PastryWars
                         int highScore1 = saveGame1.highscore;
 
                         stream1.Close();
-
-                        container.Dispose();
 
                         return highScore1;
                         
@@ -152,13 +151,15 @@ namespace PastryWars
             saveHighScore save;
             save.highscore = highscorePara;
 
+            // A cancelled selector leaves no device, so there is nowhere to save.
+            if (device == null)
+                return;
             StorageContainer container = device.OpenContainer("Pastry Wars");
             string highScoreFile = Path.Combine(container.Path, "highScore.sav");
 
 
-            // OpenOrCreate does not truncate, so a shorter XML written over a longer old file
-            // leaves trailing bytes; the delete in the catch path avoids this for corrupt files.
-            FileStream stream = File.Open(highScoreFile, FileMode.OpenOrCreate, FileAccess.Write);
+            // Create truncates an old file, so a shorter XML leaves no trailing bytes behind.
+            FileStream stream = File.Open(highScoreFile, FileMode.Create, FileAccess.Write);
             XmlSerializer x = new XmlSerializer(typeof(saveHighScore));
             x.Serialize(stream, save);
             stream.Close();

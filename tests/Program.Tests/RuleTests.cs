@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading.Tasks;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Storage;
 using Xunit;
 
 namespace PastryWars.Tests
@@ -306,8 +308,19 @@ namespace PastryWars.Tests
             Assert.True(File.Exists(file));
             storage.saveGame(2500);
             Assert.Equal(2500, storage.readHighScore());
+            storage.saveGame(10);
+            Assert.Equal(10, storage.readHighScore());
             File.WriteAllText(file, "not a score");
             Assert.Equal(0, storage.readHighScore());
+            Assert.Contains("<highscore>0</highscore>", File.ReadAllText(file));
+
+            // A cancelled storage selector hands back no device: nothing is read or saved.
+            GameDriver.SetPrivate(storage, "saved", false);
+            GameDriver.SetPrivate(storage, "userResult", Task.FromResult<StorageDevice>(null));
+            GameDriver.SetPrivate(scoreKeeper, "runOnce", 0);
+            driver.Step();
+            Assert.Null(storage.Device);
+            storage.saveGame(700);
             Assert.Contains("<highscore>0</highscore>", File.ReadAllText(file));
         }
 
