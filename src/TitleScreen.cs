@@ -596,6 +596,7 @@ namespace PastryWars
             this.exitOption = false;
             this.creditOption = false;
             this.optionsOption = false;
+            this.howToPlay = false;
             this.startOption = true;
         }
 
