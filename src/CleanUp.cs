@@ -170,13 +170,13 @@ namespace PastryWars
         {
 
             // Must run after removeItems each update, or the same items are removed again each
-            // frame. bossBullets and miniAnimationToRemove are not cleared here, so mini removals
-            // keep building up.
+            // frame. bossBullets is not cleared here; nothing is ever added to it.
             bulletsToRemove.Clear();
             enemyBulletsToRemove.Clear();
             enemiesToRemove.Clear();
             rotationToRemove.Clear();
             animationToRemove.Clear();
+            miniAnimationToRemove.Clear();
         }
     }
 }
