@@ -45,49 +45,43 @@ namespace PastryWars
             // Navigation is frozen while a sound or music submenu is open, outside the title
             // screen, or when stageCount is not 1. The previous state is still recorded below, so
             // a button held while frozen does not fire once the freeze lifts.
-            bool soundMenuCondition = (soundMenu || musicMenu ||
+            bool frozen = (soundMenu || musicMenu ||
                  (currentState) != GameState.aTitleState) || stageCount != 1;
-            if (!soundMenuCondition)
+            if (!frozen)
             {
                 // A move counts only on the frame the button goes from up to down, so holding the
                 // stick moves the cursor one step, not one step per frame.
-                bool upDownArrow = padState.IsButtonDown(Buttons.LeftThumbstickDown) && optionOldState.IsButtonUp(Buttons.LeftThumbstickDown);
-                if (upDownArrow)
+                if (padState.IsButtonDown(Buttons.LeftThumbstickDown) && optionOldState.IsButtonUp(Buttons.LeftThumbstickDown))
                 {
-                    bool option = this.startOption;
-                    if (option)
+                    if (this.startOption)
                     {
                         this.optionsOption = true;
                         this.startOption = false;
                     }
                     else
                     {
-                        bool option2 = this.optionsOption;
-                        if (option2)
+                        if (this.optionsOption)
                         {
                             this.howToPlay = true;
                             this.optionsOption = false;
                         }
                         else
                         {
-                            bool option3 = this.howToPlay;
-                            if (option3)
+                            if (this.howToPlay)
                             {
                                 this.creditOption = true;
                                 this.howToPlay = false;
                             }
                             else
                             {
-                                bool option4 = this.creditOption;
-                                if (option4)
+                                if (this.creditOption)
                                 {
                                     this.creditOption = false;
                                     this.exitOption = true;
                                 }
                                 else
                                 {
-                                    bool option5 = this.exitOption;
-                                    if (option5)
+                                    if (this.exitOption)
                                     {
                                         this.exitOption = false;
                                         this.startOption = true;
@@ -101,43 +95,37 @@ namespace PastryWars
                 {
                     // Reverse order of the forward cycle: Credits, How to Play, Options, Start,
                     // Exit, then Credits again.
-                    bool downDownArrow = padState.IsButtonDown(Buttons.LeftThumbstickUp) && optionOldState.IsButtonUp(Buttons.LeftThumbstickUp);
-                    if (downDownArrow)
+                    if (padState.IsButtonDown(Buttons.LeftThumbstickUp) && optionOldState.IsButtonUp(Buttons.LeftThumbstickUp))
                     {
-                        bool option = this.creditOption;
-                        if (option)
+                        if (this.creditOption)
                         {
                             this.creditOption = false;
                             this.howToPlay = true;
                         }
                         else
                         {
-                            bool option2 = this.howToPlay;
-                            if (option2)
+                            if (this.howToPlay)
                             {
                                 this.howToPlay = false;
                                 this.optionsOption = true;
                             }
                             else
                             {
-                                bool option3 = this.optionsOption;
-                                if (option3)
+                                if (this.optionsOption)
                                 {
                                     this.startOption = true;
                                     this.optionsOption = false;
                                 }
                                 else
                                 {
-                                    bool option4 = this.startOption;
-                                    if (option4)
+                                    if (this.startOption)
                                     {
                                         this.exitOption = true;
                                         this.startOption = false;
                                     }
                                     else
                                     {
-                                        bool option5 = this.exitOption;
-                                        if (option5)
+                                        if (this.exitOption)
                                         {
                                             this.creditOption = true;
                                             this.exitOption = false;
@@ -151,43 +139,37 @@ namespace PastryWars
                     {
                         // DPad-up repeats the stick-up cycle so both controls move the cursor the
                         // same way.
-                        bool rightDownArrow = padState.IsButtonDown(Buttons.DPadUp) && optionOldState.IsButtonUp(Buttons.DPadUp);
-                        if (rightDownArrow)
+                        if (padState.IsButtonDown(Buttons.DPadUp) && optionOldState.IsButtonUp(Buttons.DPadUp))
                         {
-                            bool option = this.creditOption;
-                            if (option)
+                            if (this.creditOption)
                             {
                                 this.creditOption = false;
                                 this.howToPlay = true;
                             }
                             else
                             {
-                                bool option2 = this.howToPlay;
-                                if (option2)
+                                if (this.howToPlay)
                                 {
                                     this.howToPlay = false;
                                     this.optionsOption = true;
                                 }
                                 else
                                 {
-                                    bool option3 = this.optionsOption;
-                                    if (option3)
+                                    if (this.optionsOption)
                                     {
                                         this.startOption = true;
                                         this.optionsOption = false;
                                     }
                                     else
                                     {
-                                        bool option4 = this.startOption;
-                                        if (option4)
+                                        if (this.startOption)
                                         {
                                             this.exitOption = true;
                                             this.startOption = false;
                                         }
                                         else
                                         {
-                                            bool option5 = this.exitOption;
-                                            if (option5)
+                                            if (this.exitOption)
                                             {
                                                 this.creditOption = true;
                                                 this.exitOption = false;
@@ -200,43 +182,37 @@ namespace PastryWars
                         else
                         {
                             // DPad-down repeats the stick-down cycle.
-                            bool downUpArrow = padState.IsButtonDown(Buttons.DPadDown) && optionOldState.IsButtonUp(Buttons.DPadDown);
-                            if (downUpArrow)
+                            if (padState.IsButtonDown(Buttons.DPadDown) && optionOldState.IsButtonUp(Buttons.DPadDown))
                             {
-                                bool option = this.startOption;
-                                if (option)
+                                if (this.startOption)
                                 {
                                     this.optionsOption = true;
                                     this.startOption = false;
                                 }
                                 else
                                 {
-                                    bool option2 = this.optionsOption;
-                                    if (option2)
+                                    if (this.optionsOption)
                                     {
                                         this.howToPlay = true;
                                         this.optionsOption = false;
                                     }
                                     else
                                     {
-                                        bool option3 = this.howToPlay;
-                                        if (option3)
+                                        if (this.howToPlay)
                                         {
                                             this.creditOption = true;
                                             this.howToPlay = false;
                                         }
                                         else
                                         {
-                                            bool option4 = this.creditOption;
-                                            if (option4)
+                                            if (this.creditOption)
                                             {
                                                 this.creditOption = false;
                                                 this.exitOption = true;
                                             }
                                             else
                                             {
-                                                bool option5 = this.exitOption;
-                                                if (option5)
+                                                if (this.exitOption)
                                                 {
                                                     this.exitOption = false;
                                                     this.startOption = true;
@@ -265,32 +241,28 @@ namespace PastryWars
             GamePadState padState = input.GetConnectedController(currentState, stageCount);
 
 
-            bool createMenuCondition = (soundMenu || musicMenu || currentState != GameState.aOptions);
-            if (!createMenuCondition)
+            bool frozen = (soundMenu || musicMenu || currentState != GameState.aOptions);
+            if (!frozen)
             {
                 // Edge-triggered against optionOptionsOldState, which is kept apart from the title
                 // menu's previous state so the two menus do not consume each other's presses.
-                bool upCondition = padState.IsButtonDown(Buttons.LeftThumbstickDown) && optionOptionsOldState.IsButtonUp(Buttons.LeftThumbstickDown);
-                if (upCondition)
+                if (padState.IsButtonDown(Buttons.LeftThumbstickDown) && optionOptionsOldState.IsButtonUp(Buttons.LeftThumbstickDown))
                 {
-                    bool option = this.musicOption;
-                    if (option)
+                    if (this.musicOption)
                     {
                         this.soundOption = true;
                         this.musicOption = false;
                     }
                     else
                     {
-                        bool option2 = this.soundOption;
-                        if (option2)
+                        if (this.soundOption)
                         {
                             this.soundOption = false;
                             this.backOption = true;
                         }
                         else
                         {
-                            bool option4 = this.backOption;
-                            if (option4)
+                            if (this.backOption)
                             {
                                 this.musicOption = true;
                                 this.backOption = false;
@@ -300,27 +272,23 @@ namespace PastryWars
                 }
                 else
                 {
-                    bool downCondition = padState.IsButtonDown(Buttons.DPadDown) && optionOptionsOldState.IsButtonUp(Buttons.DPadDown);
-                    if (downCondition)
+                    if (padState.IsButtonDown(Buttons.DPadDown) && optionOptionsOldState.IsButtonUp(Buttons.DPadDown))
                     {
-                        bool option = this.musicOption;
-                        if (option)
+                        if (this.musicOption)
                         {
                             this.soundOption = true;
                             this.musicOption = false;
                         }
                         else
                         {
-                            bool option2 = this.soundOption;
-                            if (option2)
+                            if (this.soundOption)
                             {
                                 this.soundOption = false;
                                 this.backOption = true;
                             }
                             else
                             {
-                                bool option4 = this.backOption;
-                                if (option4)
+                                if (this.backOption)
                                 {
                                     this.musicOption = true;
                                     this.backOption = false;
@@ -331,27 +299,23 @@ namespace PastryWars
                     else
                     {
                         // Up order: Music goes to Back, Back to Sound, Sound to Music.
-                        bool rightCondition = padState.IsButtonDown(Buttons.LeftThumbstickUp) && optionOptionsOldState.IsButtonUp(Buttons.LeftThumbstickUp);
-                        if (rightCondition)
+                        if (padState.IsButtonDown(Buttons.LeftThumbstickUp) && optionOptionsOldState.IsButtonUp(Buttons.LeftThumbstickUp))
                         {
-                            bool option = this.musicOption;
-                            if (option)
+                            if (this.musicOption)
                             {
                                 this.musicOption = false;
                                 this.backOption = true;
                             }
                             else
                             {
-                                bool option2 = this.backOption;
-                                if (option2)
+                                if (this.backOption)
                                 {
                                     this.soundOption = true;
                                     this.backOption = false;
                                 }
                                 else
                                 {
-                                    bool option4 = this.soundOption;
-                                    if (option4)
+                                    if (this.soundOption)
                                     {
                                         this.musicOption = true;
                                         this.soundOption = false;
@@ -361,27 +325,23 @@ namespace PastryWars
                         }
                         else
                         {
-                            bool leftCondition = padState.IsButtonDown(Buttons.DPadUp) && optionOptionsOldState.IsButtonUp(Buttons.DPadUp);
-                            if (leftCondition)
+                            if (padState.IsButtonDown(Buttons.DPadUp) && optionOptionsOldState.IsButtonUp(Buttons.DPadUp))
                             {
-                                bool option = this.musicOption;
-                                if (option)
+                                if (this.musicOption)
                                 {
                                     this.musicOption = false;
                                     this.backOption = true;
                                 }
                                 else
                                 {
-                                    bool option2 = this.backOption;
-                                    if (option2)
+                                    if (this.backOption)
                                     {
                                         this.soundOption = true;
                                         this.backOption = false;
                                     }
                                     else
                                     {
-                                        bool option4 = this.soundOption;
-                                        if (option4)
+                                        if (this.soundOption)
                                         {
                                             this.musicOption = true;
                                             this.soundOption = false;
@@ -407,45 +367,36 @@ namespace PastryWars
         {
             GamePadState padState = input.GetConnectedController(currentState, stageCount);
 
-            bool upDownArrow = this.soundMenu;
-            if (upDownArrow)
+            if (this.soundMenu)
             {
                 // Edge-triggered, so a held direction flips the setting once, not every frame.
-                bool buttonY = padState.IsButtonDown(Buttons.LeftThumbstickRight) && subMenuOldState.IsButtonUp(Buttons.LeftThumbstickRight);
-                if (buttonY)
+                if (padState.IsButtonDown(Buttons.LeftThumbstickRight) && subMenuOldState.IsButtonUp(Buttons.LeftThumbstickRight))
                 {
-                    bool option = this.sound;
-                    if (option) { this.sound = false; }
+                    if (this.sound) { this.sound = false; }
                     else
                     { this.sound = true; }
                 }
                 else
                 {
-                    bool downDown = padState.IsButtonDown(Buttons.DPadRight) && subMenuOldState.IsButtonUp(Buttons.DPadRight);
-                    if (downDown)
+                    if (padState.IsButtonDown(Buttons.DPadRight) && subMenuOldState.IsButtonUp(Buttons.DPadRight))
                     {
-                        bool option = this.sound;
-                        if (option) { this.sound = false; }
+                        if (this.sound) { this.sound = false; }
                         else
                         { this.sound = true; }
                     }
                     else
                     {
-                        bool rightDown = padState.IsButtonDown(Buttons.LeftThumbstickLeft) && subMenuOldState.IsButtonUp(Buttons.LeftThumbstickLeft);
-                        if (rightDown)
+                        if (padState.IsButtonDown(Buttons.LeftThumbstickLeft) && subMenuOldState.IsButtonUp(Buttons.LeftThumbstickLeft))
                         {
-                            bool option = this.sound;
-                            if (option) { this.sound = false; }
+                            if (this.sound) { this.sound = false; }
                             else
                             { this.sound = true; }
                         }
                         else
                         {
-                            bool leftDown = padState.IsButtonDown(Buttons.DPadLeft) && subMenuOldState.IsButtonUp(Buttons.DPadLeft);
-                            if (leftDown)
+                            if (padState.IsButtonDown(Buttons.DPadLeft) && subMenuOldState.IsButtonUp(Buttons.DPadLeft))
                             {
-                                bool option = this.sound;
-                                if (option) { this.sound = false; }
+                                if (this.sound) { this.sound = false; }
                                 else
                                 { this.sound = true; }
                             }
@@ -455,44 +406,35 @@ namespace PastryWars
             }
             else
             {
-                bool musicCondition = musicMenu;
-                if (musicCondition)
+                if (musicMenu)
                 {
-                    bool buttonY = padState.IsButtonDown(Buttons.LeftThumbstickRight) && subMenuOldState.IsButtonUp(Buttons.LeftThumbstickRight);
-                    if (buttonY)
+                    if (padState.IsButtonDown(Buttons.LeftThumbstickRight) && subMenuOldState.IsButtonUp(Buttons.LeftThumbstickRight))
                     {
-                        bool option = this.music;
-                        if (option) { this.music = false; }
+                        if (this.music) { this.music = false; }
                         else
                         { this.music = true; }
                     }
                     else
                     {
-                        bool downDown = padState.IsButtonDown(Buttons.LeftThumbstickLeft) && subMenuOldState.IsButtonUp(Buttons.LeftThumbstickLeft);
-                        if (downDown)
+                        if (padState.IsButtonDown(Buttons.LeftThumbstickLeft) && subMenuOldState.IsButtonUp(Buttons.LeftThumbstickLeft))
                         {
-                            bool option = this.music;
-                            if (option) { this.music = false; }
+                            if (this.music) { this.music = false; }
                             else
                             { this.music = true; }
                         }
                         else
                         {
-                            bool rightDown = padState.IsButtonDown(Buttons.DPadRight) && subMenuOldState.IsButtonUp(Buttons.DPadRight);
-                            if (rightDown)
+                            if (padState.IsButtonDown(Buttons.DPadRight) && subMenuOldState.IsButtonUp(Buttons.DPadRight))
                             {
-                                bool option = this.music;
-                                if (option) { this.music = false; }
+                                if (this.music) { this.music = false; }
                                 else
                                 { this.music = true; }
                             }
                             else
                             {
-                                bool upCondition = padState.IsButtonDown(Buttons.DPadLeft) && subMenuOldState.IsButtonUp(Buttons.DPadLeft);
-                                if (upCondition)
+                                if (padState.IsButtonDown(Buttons.DPadLeft) && subMenuOldState.IsButtonUp(Buttons.DPadLeft))
                                 {
-                                    bool option = this.music;
-                                    if (option) { this.music = false; }
+                                    if (this.music) { this.music = false; }
                                     else
                                     { this.music = true; }
                                 }
