@@ -66,11 +66,9 @@ namespace PastryWars
         {
             GamePadState padState = input.GetConnectedController(currentState, stageCount);
 
-            bool upNumpad = (padState.IsButtonDown(Buttons.RightTrigger) && oldPowerUpState.IsButtonUp(Buttons.RightTrigger));
-            if (upNumpad)
+            if (padState.IsButtonDown(Buttons.RightTrigger) && oldPowerUpState.IsButtonUp(Buttons.RightTrigger))
             {
-                bool option = (powerUpNo == 1);
-                if (option)
+                if (powerUpNo == 1)
                 {
                     this.powerUp = true;
                     this.powerUpNo = 0;
@@ -89,16 +87,13 @@ namespace PastryWars
         {
             GamePadState padState = input.GetConnectedController(currentState, stageCount);
 
-            bool isAlive = (currentPlayerState == alive);
-            if (isAlive)
+            if (currentPlayerState == alive)
             {
-                bool moveLeftCondition = (padState.IsButtonDown(Buttons.LeftThumbstickLeft) || padState.IsButtonDown(Buttons.DPadLeft));
-                if (moveLeftCondition)
+                if (padState.IsButtonDown(Buttons.LeftThumbstickLeft) || padState.IsButtonDown(Buttons.DPadLeft))
                     currentPlayerMovement = moveLeft;
                 else
                 {
-                    bool moveRightCondition = (padState.IsButtonDown(Buttons.LeftThumbstickRight) || padState.IsButtonDown(Buttons.DPadRight));
-                    if (moveRightCondition)
+                    if (padState.IsButtonDown(Buttons.LeftThumbstickRight) || padState.IsButtonDown(Buttons.DPadRight))
                         currentPlayerMovement = moveRight;
                     else
                         currentPlayerMovement = still;
@@ -116,20 +111,15 @@ namespace PastryWars
         /// </summary>
         public void playerImmunity(bool playerHit, GameTime gametime)
         {
-            double elapsedTotalSeconds;
-            bool stateHit = (playerHit);
-            if (stateHit)
+            if (playerHit)
                 this.startTimer = 1;
 
-            bool startImmune = (startTimer == 1);
-            if (startImmune)
+            if (startTimer == 1)
             {
-                elapsedTotalSeconds = gametime.ElapsedGameTime.TotalSeconds;
-                this.immunityCount += elapsedTotalSeconds;
+                this.immunityCount += gametime.ElapsedGameTime.TotalSeconds;
             }
 
-            bool hasImmunity = (this.immunityCount <= 2) && (startTimer == 1);
-            if (hasImmunity)
+            if (this.immunityCount <= 2 && startTimer == 1)
                 this.immunity = true;
             else
             {
@@ -146,24 +136,21 @@ namespace PastryWars
         /// </summary>
         public int UpdatePlayerCoordX()
         {
-            bool moveLeftAndBounds = (currentPlayerMovement == moveLeft) && (playerX >= 150);
-            if (moveLeftAndBounds)
+            if (currentPlayerMovement == moveLeft && playerX >= 150)
             {
                 this.playerX -= 3;
                 this.playerHitBox.Offset(-3, 0); //When player moves, their hitbox moves too
             }
             else
             {
-                bool moveRightAndBounds = (currentPlayerMovement == moveRight) && (playerX <= 480);
-                if (moveRightAndBounds)
+                if (currentPlayerMovement == moveRight && playerX <= 480)
                 {
                     this.playerX += 3;
                     this.playerHitBox.Offset(3, 0); //When player moves, their hitbox moves too
                 }
                 else
                 {
-                    bool moveStill = (currentPlayerMovement == still);
-                    if (moveStill)
+                    if (currentPlayerMovement == still)
                     {
                         this.playerX = playerX;
                         this.playerHitBox.Offset(0, 0);
@@ -194,11 +181,9 @@ namespace PastryWars
         {
             GamePadState padState = input.GetConnectedController(currentState, stageCount);
 
-            bool isAlive = (currentPlayerState == alive);
-            if (isAlive)
+            if (currentPlayerState == alive)
             {
-                bool upNumpad = (padState.IsButtonDown(Buttons.A) && oldState.IsButtonUp(Buttons.A));
-                if (upNumpad)
+                if (padState.IsButtonDown(Buttons.A) && oldState.IsButtonUp(Buttons.A))
                     currentAttackState = attack;
                 else
                     currentAttackState = still;
@@ -216,10 +201,10 @@ namespace PastryWars
         {
             if (PlayerAttack(currentState, stageCount) == playerState.playerAttack)
             {
-                Star temp = new Star();
-                temp.X = x;
-                temp.Y = y;
-                starList.Add(temp);
+                Star star = new Star();
+                star.X = x;
+                star.Y = y;
+                starList.Add(star);
                 this.starCreation = true;
             }
             else
