@@ -164,13 +164,11 @@ namespace PastryWars
         {
             // Frame index times 26 gives the x of a 26 px cell; frame 15 (x = 390) is queued for
             // removal but is still drawn this frame.
-            int specialFrame = cupcake.getFrameCupCake();
-            // The local specialFrame hides the field of the same name, which only drawSpecial
-            // uses.
-            specialFrame *= 26;
-            if (specialFrame == 390)
+            int frameX = cupcake.getFrameCupCake();
+            frameX *= 26;
+            if (frameX == 390)
                 cleanUp.animationCleanUp(cupcake);
-            s.Draw(cupcakeTexture, new Vector2(x, y), new Rectangle(specialFrame, 0, 26, 26), color);
+            s.Draw(cupcakeTexture, new Vector2(x, y), new Rectangle(frameX, 0, 26, 26), color);
             cupcake.setFrameCupCake += 1;
         }
 
@@ -187,11 +185,11 @@ namespace PastryWars
         public void drawPies(Texture2D pieSheet, SpriteBatch s, int x, int y, Color color, Enemy pie)
         {
             // Cells are 50 px wide on a 51 px pitch; frame 15 (x = 765) marks the end.
-            int specialFrame = pie.getFramePie();
-            specialFrame *= 51;
-            if (specialFrame == 765)
+            int frameX = pie.getFramePie();
+            frameX *= 51;
+            if (frameX == 765)
                 cleanUp.animationCleanUp(pie);
-            s.Draw(pieSheet, new Vector2(x, y), new Rectangle(specialFrame, 0, 50, 50), color);
+            s.Draw(pieSheet, new Vector2(x, y), new Rectangle(frameX, 0, 50, 50), color);
             pie.setPieFrames += 1;
         }
 
@@ -207,11 +205,11 @@ namespace PastryWars
         public void drawCakes(Texture2D cakeSheet, SpriteBatch s, int x, int y, Color color, Enemy cake)
         {
             // 75 px cells on a 76 px pitch; frame 15 (x = 1140) marks the end.
-            int specialFrame = cake.getCakeFrame();
-            specialFrame *= 76;
-            if (specialFrame == 1140)
+            int frameX = cake.getCakeFrame();
+            frameX *= 76;
+            if (frameX == 1140)
                 cleanUp.animationCleanUp(cake);
-            s.Draw(cakeSheet, new Vector2(x, y), new Rectangle(specialFrame, 0, 75, 75), color);
+            s.Draw(cakeSheet, new Vector2(x, y), new Rectangle(frameX, 0, 75, 75), color);
             cake.cakeFrame++;
         }
 
@@ -227,11 +225,11 @@ namespace PastryWars
         public void drawMini(Texture2D miniSheet, SpriteBatch s, int x, int y, Color color, RotationBoss mini)
         {
             // 50 px cells on a 51 px pitch; frame 15 (x = 765) marks the end.
-            int specialFrame = mini.getMiniFrame();
-            specialFrame *= 51;
-            if (specialFrame == 765)
+            int frameX = mini.getMiniFrame();
+            frameX *= 51;
+            if (frameX == 765)
                 cleanUp.miniAnimationCleanUp(mini);
-            s.Draw(miniSheet, new Vector2(x, y), new Rectangle(specialFrame, 0, 50, 50), color);
+            s.Draw(miniSheet, new Vector2(x, y), new Rectangle(frameX, 0, 50, 50), color);
             mini.miniFrame++;
         }
 
