@@ -248,16 +248,16 @@ namespace PastryWars
                         {
                             // The two eyes are separate objects so each can be hit and removed on
                             // its own.
-                            Enemy cakebossObject = new Enemy();
-                            Enemy cakebossObject2 = new Enemy();
+                            Enemy leftEyeObject = new Enemy();
+                            Enemy rightEyeObject = new Enemy();
 
-                            cakebossObject.bossLeftEyeX = 282;
-                            cakebossObject.bossLeftEyeY = 105;
-                            cakebossObject2.bossRightEyeX = 370;
-                            cakebossObject2.bossRightEyeY = 105;
+                            leftEyeObject.bossLeftEyeX = 282;
+                            leftEyeObject.bossLeftEyeY = 105;
+                            rightEyeObject.bossRightEyeX = 370;
+                            rightEyeObject.bossRightEyeY = 105;
 
-                            field.addBossObject(cakebossObject);
-                            field.addBossObject(cakebossObject2);
+                            field.addBossObject(leftEyeObject);
+                            field.addBossObject(rightEyeObject);
                         }
                     }
                     else if (stageCount == 10)
@@ -269,14 +269,14 @@ namespace PastryWars
                             for (int i = 0; i < 4; i++)
                             {
                                 RotationBoss miniObject = new RotationBoss();
-                                var yplum = (int)(Math.Cos(rotationBoss.thetaList[i]) * rotationBoss.kradius);
-                                var yplus = (int)(Math.Sin(rotationBoss.thetaList[i]) * rotationBoss.kradius);
+                                var xOffset = (int)(Math.Cos(rotationBoss.thetaList[i]) * rotationBoss.kradius);
+                                var yOffset = (int)(Math.Sin(rotationBoss.thetaList[i]) * rotationBoss.kradius);
                                 // The +25 and -25 cancel out, so a mini sits at 358 + cos·125, 220
                                 // + sin·125; at angle 0 that is (483, 220).
-                                yplum = yplum + 25;
-                                yplus = yplus + 25;
-                                miniObject.miniHitBoxX = yplum + 358 - 25;
-                                miniObject.miniHitBoxY = yplus + 220 - 25;
+                                xOffset = xOffset + 25;
+                                yOffset = yOffset + 25;
+                                miniObject.miniHitBoxX = xOffset + 358 - 25;
+                                miniObject.miniHitBoxY = yOffset + 220 - 25;
                                 // Each mini starts with 10 hits.
                                 miniObject.setNumOfMiniHits = 10;
                                 miniObject.miniFrame = 0;
