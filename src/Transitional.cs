@@ -275,8 +275,7 @@ namespace PastryWars
         /// <param name="gameTime">To add elapsed time</param>
         public void transitionalTimer(GameTime gameTime)
         {
-            double elapsedTime = gameTime.ElapsedGameTime.TotalSeconds;
-            transitionTimeCount += elapsedTime;
+            transitionTimeCount += gameTime.ElapsedGameTime.TotalSeconds;
             // The transition state lasts a little over 3 seconds; the else branch keeps the state
             // at transition while the timer runs.
             if (transitionTimeCount > transitionTimer)
