@@ -39,7 +39,7 @@ namespace PastryWars
         Input input;
         GraphicsDeviceManager graphics;
         ContentManager content;
-        Texture2D victory1, rotationBossTexture, rotationMiniSheet, titleScreenTexture, backGround, playerSpriteSheet, cupcakeSpriteSheet, starTexture, cookieTexture, pieSheet, cakeSheet, playerPortraitTexture, heartTexture, gameOverTexture, scoreSheet, cakeBossSpriteSheet, pieBossTexture, gingerBossTexture, flanVictory, cursor, options, pieLadyVictory, gingerBossVictory;
+        Texture2D cakeBossVictory, rotationBossTexture, rotationMiniSheet, titleScreenTexture, backGround, playerSpriteSheet, cupcakeSpriteSheet, starTexture, cookieTexture, pieSheet, cakeSheet, playerPortraitTexture, heartTexture, gameOverTexture, scoreSheet, cakeBossSpriteSheet, pieBossTexture, gingerBossTexture, flanVictory, cursor, options, pieLadyVictory, gingerBossVictory;
         Texture2D fireball, creditScreen, fire, howToPlayTexture;
         GameState titleState = GameState.aTitleState;
         GameState playState = GameState.aPlayState;
@@ -104,7 +104,7 @@ namespace PastryWars
             creditScreen = content.Load<Texture2D>("Content/Content/creditScreen");
             pieLadyVictory = content.Load<Texture2D>("Content/Content/PieLadyVictory");
             victoryFont = content.Load<SpriteFont>("Content/Content/SpriteFont3");
-            victory1 = content.Load<Texture2D>("Content/Content/victory1");
+            cakeBossVictory = content.Load<Texture2D>("Content/Content/victory1");
             gingerBossTexture = content.Load<Texture2D>("Content/Content/gingerBoss");
             pieBossTexture = content.Load<Texture2D>("Content/Content/pieBoss");
             rotationBossTexture = content.Load<Texture2D>("Content/Content/rotationBoss");
@@ -392,7 +392,7 @@ namespace PastryWars
 
                 else if (transitional.getStageCount() == 6)
                 {
-                    BackGroundBatch.Draw(victory1, new Vector2(0, 0), Color.White);
+                    BackGroundBatch.Draw(cakeBossVictory, new Vector2(0, 0), Color.White);
                     BackGroundBatch.DrawString(victoryFont, "Congratulations!", new Vector2(250, 240), Color.White);
                     BackGroundBatch.DrawString(transitionFont, "Press A To Continue", new Vector2(250, 300), Color.White);
                 }
